@@ -1,0 +1,29 @@
+using System;
+using Boo.Lang.Runtime;
+using UnityEngine;
+
+[Serializable]
+public class DemoData : object
+{
+    public string reclamaImg;
+    
+    public string reclamaURL;
+    
+    public int level_02;
+    
+    public int level_03;
+    
+    public int level_04;
+    
+    public int level_05;
+    
+    public int level_06;
+    
+    public int level_07;
+    
+    public int level_08;
+    
+    public int level_09;
+    
+    public int level_10;
+}

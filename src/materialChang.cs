@@ -1,0 +1,21 @@
+using System;
+using UnityEngine;
+using UnityScript;
+using UnityScript.Lang;
+
+[Serializable]
+public class materialChang : MonoBehaviour
+{
+    /// <summary>
+    /// Textures are only held here; this class never applies them.
+    /// </summary>
+    public Texture[] textureBoll;
+
+    public virtual void Start()
+    {
+    }
+
+    public virtual void Main()
+    {
+    }
+}

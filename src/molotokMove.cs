@@ -1,0 +1,38 @@
+using System;
+using System.Collections;
+using Boo.Lang.Runtime;
+using UnityEngine;
+
+[Serializable]
+public class molotokMove : MonoBehaviour
+{
+    public Vector3 startPoss;
+    
+    public bool posOn;
+    
+    public IEnumerator Start()
+    {
+        yield return new WaitForSeconds(1);
+        startPoss = transform.position;
+        posOn = true;
+    }
+
+    public void Update()
+    {
+        if (posOn && startPoss != transform.position)
+        {
+            StartCoroutine_Auto(MolotMove());
+            posOn = false;
+        }
+    }
+
+    public IEnumerator MolotMove()
+    {
+        yield return new WaitForSeconds(0.5F);
+        audio.Play();
+    }
+
+    public void Main()
+    {
+    }
+}

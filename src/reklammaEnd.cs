@@ -1,0 +1,18 @@
+using System;
+using System.Collections;
+using Boo.Lang.Runtime;
+using UnityEngine;
+
+[Serializable]
+public class reklammaEnd : MonoBehaviour
+{
+    public IEnumerator Start()
+    {
+        yield return new WaitForSeconds(8);
+        Application.LoadLevel("menu");
+    }
+
+    public void Main()
+    {
+    }
+}

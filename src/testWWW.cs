@@ -1,0 +1,24 @@
+using System;
+using Boo.Lang.Runtime;
+using UnityEngine;
+
+[Serializable]
+public class testWWW : MonoBehaviour
+{
+    private string url = "http://203.0.113.10/toonBoll/newversion.txt";
+
+    private string newVersion;
+
+    public void Start()
+    {
+        slData.onSave = true;
+    }
+
+    public void Update()
+    {
+    }
+
+    public void Main()
+    {
+    }
+}
