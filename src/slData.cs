@@ -16,6 +16,8 @@ public class slData : MonoBehaviour
     
     public string newVersionURL;
     
+    public string newVersionFileURL = "http://203.0.113.10/toonBoll/newversion.txt";
+    
     public Texture btnTexture;
     
     public static bool onSave;
@@ -148,7 +150,7 @@ public class slData : MonoBehaviour
         {
             writer = t.CreateText();
         }
-        string url = "http://203.0.113.10/toonBoll/newversion.txt";
+        string url = newVersionFileURL;
         WWW www = new WWW(url);
         yield return www;
         writer.Write(www.text);
