@@ -42,6 +42,7 @@ namespace UnityEngine
 			doomed.Clear();
 			routines.Clear();
 			Input.EndFrame();
+			Input.mouseHeld = false;
 			quit = false;
 			level = 0;
 			pending = -1;
