@@ -70,19 +70,19 @@ namespace UnityEngine
 		{
 			frame++;
 			Time.time += Time.deltaTime;
-			foreach (MonoBehaviour script in Scripts(false))
+			foreach (MonoBehaviour script in Scripts(s => s.awoken && !s.started))
 			{
 				script.started = true;
 				Call(script, "Start", null);
 			}
-			foreach (MonoBehaviour script in Scripts(true))
+			foreach (MonoBehaviour script in Scripts(s => s.started))
 				Call(script, "Update", null);
 			foreach (Routine routine in routines.ToList())
 				Resume(routine);
-			foreach (MonoBehaviour script in Scripts(true))
+			foreach (MonoBehaviour script in Scripts(s => s.started))
 				Call(script, "LateUpdate", null);
 			GUI.drawn.Clear();
-			foreach (MonoBehaviour script in Scripts(true))
+			foreach (MonoBehaviour script in Scripts(s => s.started))
 			{
 				GUI.Reset();
 				Call(script, "OnGUI", null);
@@ -98,9 +98,9 @@ namespace UnityEngine
 			Input.EndFrame();
 		}
 
-		static List<MonoBehaviour> Scripts(bool started)
+		static List<MonoBehaviour> Scripts(Func<MonoBehaviour, bool> which)
 		{
-			return live.SelectMany(g => g.components.OfType<MonoBehaviour>()).Where(s => s.awoken && s.started == started).ToList();
+			return live.SelectMany(g => g.components.OfType<MonoBehaviour>()).Where(which).ToList();
 		}
 
 		static void Load()
@@ -133,7 +133,7 @@ namespace UnityEngine
 		{
 			if (building)
 				return;
-			foreach (MonoBehaviour script in live.SelectMany(g => g.components.OfType<MonoBehaviour>()).Where(s => !s.awoken).ToList())
+			foreach (MonoBehaviour script in Scripts(s => !s.awoken))
 			{
 				script.awoken = true;
 				Call(script, "Awake", null);
