@@ -50,9 +50,9 @@ public class psichic : MonoBehaviour
         Vector3 gravity = Physics.gravity;
         gravity.y = -9.81F;
         Physics.gravity = gravity;
-        Quaternion rotation = transform.rotation;
+        Vector3 rotation = transform.eulerAngles;
         rotation.z = 180;
-        transform.rotation = rotation;
+        transform.eulerAngles = rotation;
         float width = 0 + Screen.width;
         float height = 0 + Screen.height;
         wScale = (0 + width/800);

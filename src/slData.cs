@@ -58,6 +58,7 @@ public class slData : MonoBehaviour
         if (onLoad == flag)
         {
             StartCoroutine_Auto(OnLoad());
+            onLoad = false;
         }
         if (onSave == flag)
         {
@@ -86,12 +87,16 @@ public class slData : MonoBehaviour
 
     public IEnumerator OnLoad()
     {
-        StartCoroutine_Auto(LoadXML());
+        yield return StartCoroutine_Auto(LoadXML());
         if (_data.ToString() != string.Empty)
         {
             myData = (UserData) Boo.Lang.Runtime.RuntimeServices.Coerce(DeserializeObject(_data), typeof(UserData));
             reclamaImgLoad = myData._iUser.reclamaImg;
             reclamaURLLoad = myData._iUser.reclamaURL;
+        }
+        if (reclamaImgLoad == null || reclamaURLLoad == null)
+        {
+            yield break;
         }
         reclamaURLLoad = WWW.UnEscapeURL(reclamaURLLoad);
         newVersionURL = reclamaURLLoad;

@@ -83,14 +83,14 @@ public class starUp : MonoBehaviour
         if (collOn == x)
         {
             Vector3 screenPos = Camera.mainCamera.WorldToScreenPoint(transform.position);
-            grupRect = new Rect(screenPos.x, screenPos.y, 160, 60);
+            grupRect = new Rect(screenPos.x, Screen.height - screenPos.y, 160, 60);
             GUI.Box(grupRect, RuntimeServices.op_Addition(string.Empty, starScore));
         }
     }
 
     public IEnumerator OnTriggerEnter(Collider collision)
     {
-        if (collision.gameObject.tag == "boll")
+        if (collision.gameObject.tag == "boll" && !collOn)
         {
             renderer.enabled = false;
             collOn = true;

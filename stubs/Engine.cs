@@ -19,6 +19,7 @@ namespace UnityEngine
 		{
 			public MonoBehaviour owner;
 			public IEnumerator body;
+			public Coroutine coroutine = new Coroutine();
 			public int frame;
 			public float until;
 		}
@@ -164,9 +165,11 @@ namespace UnityEngine
 			}
 		}
 
-		internal static void Run(MonoBehaviour owner, IEnumerator body)
+		internal static Coroutine Run(MonoBehaviour owner, IEnumerator body)
 		{
-			Step(new Routine { owner = owner, body = body });
+			Routine routine = new Routine { owner = owner, body = body };
+			Step(routine);
+			return routine.coroutine;
 		}
 
 		static void Step(Routine routine)
@@ -174,11 +177,15 @@ namespace UnityEngine
 			try
 			{
 				if (!routine.body.MoveNext())
+				{
+					routine.coroutine.done = true;
 					return;
+				}
 			}
 			catch (Exception e)
 			{
 				Log.WriteLine("exception in " + routine.owner.GetType().Name + " coroutine: " + e.Message);
+				routine.coroutine.done = true;
 				return;
 			}
 			routine.frame = frame;
@@ -191,7 +198,7 @@ namespace UnityEngine
 		{
 			object waitsFor = routine.body.Current;
 			bool ready = waitsFor is WaitForSeconds ? Time.time >= routine.until
-				: waitsFor is WWW www ? www.isDone : routine.frame < frame;
+				: waitsFor is WWW www ? www.isDone : waitsFor is Coroutine c ? c.done : routine.frame < frame;
 			if (!routine.owner)
 				routines.Remove(routine);
 			else if (ready)

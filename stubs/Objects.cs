@@ -175,18 +175,24 @@ namespace UnityEngine
 		}
 	}
 
+	// What StartCoroutine returns: a coroutine that yields it waits until it has finished.
+	public class Coroutine
+	{
+		internal bool done;
+	}
+
 	public class MonoBehaviour : Component
 	{
 		internal bool awoken, started;
 
-		public void StartCoroutine(IEnumerator routine)
+		public Coroutine StartCoroutine(IEnumerator routine)
 		{
-			Engine.Run(this, routine);
+			return Engine.Run(this, routine);
 		}
 
-		public void StartCoroutine_Auto(IEnumerator routine)
+		public Coroutine StartCoroutine_Auto(IEnumerator routine)
 		{
-			Engine.Run(this, routine);
+			return Engine.Run(this, routine);
 		}
 
 		internal override Component Clone(GameObject to)

@@ -207,7 +207,7 @@ public class JobTests
 		float before = psichic.pScore;
 		string said = Run("trigger star boll", "screen");
 		Assert.Contains("sound star on star", said);
-		Assert.Contains("\"" + worth + "\"", said);
+		Assert.Contains("box 496 336 160 60 \"" + worth + "\"", said);
 		Assert.Equal(before + worth - 0.5f, psichic.pScore);
 		Assert.False(GameObject.Find("star").renderer.enabled);
 		Assert.True(GameObject.Find("starFx(Clone)"));
@@ -242,6 +242,8 @@ public class JobTests
 		Assert.Equal(xml, File.ReadAllText(Application.persistentDataPath + "/SaveData2.xml"));
 		Assert.Contains("button 380 10 150 50 \"Click me\" file://" + folder + "/picture.png", screen);
 		Assert.Contains("open " + page, Run("click 455 35"));
+		File.WriteAllText(Application.persistentDataPath + "/SaveData2.xml", xml.Replace("page.html", "other.html"));
+		Assert.Contains("open " + page, Run("frames 100", "click 455 35"));
 	}
 
 	[Fact]
