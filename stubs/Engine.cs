@@ -15,11 +15,10 @@ namespace UnityEngine
 {
 	public static class Engine
 	{
-		class Routine
+		class Routine : Coroutine
 		{
 			public MonoBehaviour owner;
 			public IEnumerator body;
-			public Coroutine coroutine = new Coroutine();
 			public int frame;
 			public float until;
 		}
@@ -169,7 +168,7 @@ namespace UnityEngine
 		{
 			Routine routine = new Routine { owner = owner, body = body };
 			Step(routine);
-			return routine.coroutine;
+			return routine;
 		}
 
 		static void Step(Routine routine)
@@ -178,14 +177,14 @@ namespace UnityEngine
 			{
 				if (!routine.body.MoveNext())
 				{
-					routine.coroutine.done = true;
+					routine.done = true;
 					return;
 				}
 			}
 			catch (Exception e)
 			{
 				Log.WriteLine("exception in " + routine.owner.GetType().Name + " coroutine: " + e.Message);
-				routine.coroutine.done = true;
+				routine.done = true;
 				return;
 			}
 			routine.frame = frame;
