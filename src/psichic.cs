@@ -1,5 +1,4 @@
 using System;
-using Boo.Lang.Runtime;
 using UnityEngine;
 
 [Serializable]
@@ -92,7 +91,7 @@ public class psichic : MonoBehaviour
                     audio.Play();
                     Application.LoadLevel(Application.loadedLevel);
                 }
-                GUI.Box(new Rect(640, 7, 140, 60), RuntimeServices.op_Addition("\n", string.Format("{0:00}", pScore)));
+                GUI.Box(new Rect(640, 7, 140, 60), "\n" + string.Format("{0:00}", pScore));
             }
         }
     }

@@ -4,7 +4,6 @@ using System.IO;
 using System.Text;
 using System.Xml;
 using System.Xml.Serialization;
-using Boo.Lang.Runtime;
 using UnityEngine;
 
 [Serializable]
@@ -90,7 +89,7 @@ public class slData : MonoBehaviour
         yield return StartCoroutine_Auto(LoadXML());
         if (_data.ToString() != string.Empty)
         {
-            myData = (UserData) Boo.Lang.Runtime.RuntimeServices.Coerce(DeserializeObject(_data), typeof(UserData));
+            myData = (UserData) DeserializeObject(_data);
             reclamaImgLoad = myData._iUser.reclamaImg;
             reclamaURLLoad = myData._iUser.reclamaURL;
         }

@@ -1,6 +1,5 @@
 using System;
 using System.Collections;
-using Boo.Lang.Runtime;
 using UnityEngine;
 
 [Serializable]
@@ -84,7 +83,7 @@ public class starUp : MonoBehaviour
         {
             Vector3 screenPos = Camera.mainCamera.WorldToScreenPoint(transform.position);
             grupRect = new Rect(screenPos.x, Screen.height - screenPos.y, 160, 60);
-            GUI.Box(grupRect, RuntimeServices.op_Addition(string.Empty, starScore));
+            GUI.Box(grupRect, string.Empty + starScore);
         }
     }
 
