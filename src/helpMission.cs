@@ -70,7 +70,7 @@ public class helpMission : MonoBehaviour
             helpText = "Hi \n Welcome in \n Toon Ball";
             // This runs every frame, but waitOn lets only one timer run at a time, so the step
             // advances once after the delay.
-            StartCoroutine_Auto(WaitForHalp(5, 2));
+            StartCoroutine(WaitForHalp(5, 2));
         }
 
         if (helpInt == 2)
@@ -87,7 +87,7 @@ public class helpMission : MonoBehaviour
             grupRectX = 150;
             grupRectY = 27;
             helpText = "Cool \n let's continue \n =)";
-            StartCoroutine_Auto(WaitForHalp(4, 4));
+            StartCoroutine(WaitForHalp(4, 4));
         }
 
         if (helpInt == 4)
@@ -104,7 +104,7 @@ public class helpMission : MonoBehaviour
             grupRectX = 150;
             grupRectY = 27;
             helpText = "Well done \n keep up the \n good work";
-            StartCoroutine_Auto(WaitForHalp(3, 6));
+            StartCoroutine(WaitForHalp(3, 6));
         }
 
         if (helpInt == 6)

@@ -20,7 +20,7 @@ public class molotokMove : MonoBehaviour
     {
         if (posOn && startPoss != transform.position)
         {
-            StartCoroutine_Auto(MolotMove());
+            StartCoroutine(MolotMove());
             posOn = false;
         }
     }

@@ -56,7 +56,7 @@ public class slData : MonoBehaviour
         bool flag = true;
         if (onLoad == flag)
         {
-            StartCoroutine_Auto(OnLoad());
+            StartCoroutine(OnLoad());
             onLoad = false;
         }
         if (onSave == flag)
@@ -79,14 +79,14 @@ public class slData : MonoBehaviour
     public void OnSave()
     {
         _data = SerializeObject(myData);
-        StartCoroutine_Auto(CreateXML());
+        StartCoroutine(CreateXML());
         onSave = false;
         onLoad = true;
     }
 
     public IEnumerator OnLoad()
     {
-        yield return StartCoroutine_Auto(LoadXML());
+        yield return StartCoroutine(LoadXML());
         if (_data.ToString() != string.Empty)
         {
             myData = (UserData) DeserializeObject(_data);

@@ -190,11 +190,6 @@ namespace UnityEngine
 			return Engine.Run(this, routine);
 		}
 
-		public Coroutine StartCoroutine_Auto(IEnumerator routine)
-		{
-			return Engine.Run(this, routine);
-		}
-
 		internal override Component Clone(GameObject to)
 		{
 			MonoBehaviour m = (MonoBehaviour)base.Clone(to);
