@@ -2,7 +2,7 @@ using System;
 using UnityEngine;
 
 [Serializable]
-public class DemoData : object
+public class DemoData
 {
     public string reclamaImg;
     

@@ -27,12 +27,12 @@ public class exit : MonoBehaviour
         scaleFactor = 0.09f;
         endLvl = false;
 		grupRectY = -400;
-        float wWidth = 0 + Screen.width;
-        float wHeight = 0 + Screen.height;
+        float wWidth = Screen.width;
+        float wHeight = Screen.height;
         // Layout is written for 800x480 and scaled to the screen, e.g. 1600x960 gives a scale of
         // (2, 2).
-        wScale = 0 + wWidth / 800;
-        hScale = 0 + wHeight / 480;
+        wScale = wWidth / 800;
+        hScale = wHeight / 480;
         scale = new Vector2( wScale, hScale);
 		newRecord = false;
     }

@@ -28,13 +28,13 @@ public class glazMove : MonoBehaviour
     public virtual void Update()
     {
         // X tracks the ball at 0.015 of its offset, e.g. ball x 100 gives 13.7 + 1.5 = 15.2.
-        float posX = (float) (startPosX + (bollObj.transform.position.x * coffX));
+        float posX = startPosX + (bollObj.transform.position.x * coffX);
         Vector3 posForX = transform.position;
         posForX.x = posX;
         transform.position = posForX;
         // Subtracting a negative coefficient makes Y rise with the ball: ball y 10 gives -14.1 +
         // 0.3 = -13.8.
-        float posY = (float) (startPosY - (bollObj.transform.position.y * coffY));
+        float posY = startPosY - (bollObj.transform.position.y * coffY);
         Vector3 posForY = transform.position;
         posForY.y = posY;
         transform.position = posForY;

@@ -30,12 +30,12 @@ public class helpMission : MonoBehaviour
 
     public virtual void Start()
     {
-        float w = 0F + Screen.width;
-        float h = 0F + Screen.height;
+        float w = Screen.width;
+        float h = Screen.height;
         // Layout is authored for 800x480; on 1600x960 both scales become 2 and every GUI rect
         // doubles.
-        wScale = 0F + w / 800F;
-        hScale = 0F + h / 480F;
+        wScale = w / 800F;
+        hScale = h / 480F;
         scale = new Vector2(wScale, hScale);
         // Once step 6 has stored this key, later runs start with the hints hidden.
         if (!PlayerPrefs.HasKey("helpViev"))
@@ -119,10 +119,9 @@ public class helpMission : MonoBehaviour
 
     public virtual IEnumerator WaitForHalp(int timeWait, int nextStep)
     {
-        bool ready = true;
         // While a wait is pending, extra coroutines started from Update end here at once without
         // changing the step.
-        if (waitOn == ready)
+        if (waitOn)
         {
             waitOn = false;
             yield return new WaitForSeconds(timeWait);

@@ -43,14 +43,10 @@ public class menuZaborPos : MonoBehaviour
 	public float hScale;
 	public menuZaborPos() {}
 	public void Start() {
-		float widthModel = 0.0F;
-		widthModel += Screen.width;
-		float hightModel = 0.0F;
-		hightModel += Screen.height;
-		wScale = 0.0F;
-		wScale += widthModel / 800.0F;
-		hScale = 0.0F;
-		hScale += hightModel / 480.0F;
+		float widthModel = Screen.width;
+		float hightModel = Screen.height;
+		wScale = widthModel / 800.0F;
+		hScale = hightModel / 480.0F;
 		scale = new Vector2(wScale, hScale);
 		// Only the x coordinate is scaled by the width ratio; y and z stay as placed.
 		float xx = transform.position.x * scale.x;
@@ -106,7 +102,7 @@ public class randomSpheraViev : MonoBehaviour
 	public void Start() {
 		// The saved index must lie within sphereMaterial; when no setting is saved the index is 0,
 		// so the array needs at least one entry.
-		transform.renderer.material = sphereMaterial[PlayerPrefs.GetInt("bollTexture")] as Material;
+		transform.renderer.material = sphereMaterial[PlayerPrefs.GetInt("bollTexture")];
 	}
 }
 

@@ -69,10 +69,10 @@ public class menu : MonoBehaviour
 			PlayerPrefs.SetInt("allPoint", 0);
 			grupRectX = -800;
         levelColl = Application.levelCount;
-        float wWidth = 0 + Screen.width;
-        float wHeight = 0 + Screen.height;
-        wScale = 0 + wWidth / 800;
-        hScale = 0 + wHeight / 480;
+        float wWidth = Screen.width;
+        float wHeight = Screen.height;
+        wScale = wWidth / 800;
+        hScale = wHeight / 480;
         scale = new Vector2( wScale, hScale);
     }
 	

@@ -52,13 +52,11 @@ public class psichic : MonoBehaviour
         Vector3 rotation = transform.eulerAngles;
         rotation.z = 180;
         transform.eulerAngles = rotation;
-        float width = 0 + Screen.width;
-        float height = 0 + Screen.height;
-        wScale = (0 + width/800);
-        hScale = (0 + height/480);
+        float width = Screen.width;
+        float height = Screen.height;
+        wScale = width/800;
+        hScale = height/480;
         scale = new Vector2(wScale, hScale);
-        SphereCollider sphereCollider = null;
-        sphereCollider = (GetComponent("SphereCollider") as SphereCollider);
         if (PlayerPrefs.GetInt("musicOn") > 0)
         {
             GameObject.Find("soundtrec1").audio.volume = 0.5F;
@@ -111,7 +109,7 @@ public class psichic : MonoBehaviour
         if (Input.GetMouseButtonDown(0))
         {
             ray = Camera.mainCamera.ScreenPointToRay(Input.mousePosition);
-            beginTouch = (Vector2) Input.mousePosition;
+            beginTouch = Input.mousePosition;
             if (Physics.Raycast(ray, out hit, 100))
             {
                 if (hit.collider.tag == "destrBox" && !beginTouchOn)
@@ -141,13 +139,13 @@ public class psichic : MonoBehaviour
         {
             if (beginTouch.x > Input.mousePosition.x)
             {
-                moveTouchObject.transform.Rotate(0, 0, ((float) 2));
-                beginTouch.x = ((float) Input.mousePosition.x);
+                moveTouchObject.transform.Rotate(0, 0, 2);
+                beginTouch.x = Input.mousePosition.x;
             }
             if (beginTouch.x < Input.mousePosition.x)
             {
-                moveTouchObject.transform.Rotate(0, 0, ((float) - 2));
-                beginTouch.x = ((float) Input.mousePosition.x);
+                moveTouchObject.transform.Rotate(0, 0, -2);
+                beginTouch.x = Input.mousePosition.x;
             }
         }
         if (Input.GetMouseButtonUp(0))
@@ -160,7 +158,7 @@ public class psichic : MonoBehaviour
         }
         if (Input.touchCount > 0)
         {
-            ray = Camera.mainCamera.ScreenPointToRay(((Vector3) Input.GetTouch(0).position));
+            ray = Camera.mainCamera.ScreenPointToRay(Input.GetTouch(0).position);
             if (Input.GetTouch(0).phase == TouchPhase.Began)
             {
                 beginTouch = Input.GetTouch(0).position;
@@ -194,12 +192,12 @@ public class psichic : MonoBehaviour
             {
                 if (beginTouch.x > Input.GetTouch(0).position.x)
                 {
-                    moveTouchObject.transform.Rotate(0, 0, ((float) 2));
+                    moveTouchObject.transform.Rotate(0, 0, 2);
                     beginTouch.x = Input.GetTouch(0).position.x;
                 }
                 if (beginTouch.x < Input.GetTouch(0).position.x)
                 {
-                    moveTouchObject.transform.Rotate(0, 0, ((float) - 2));
+                    moveTouchObject.transform.Rotate(0, 0, -2);
                     beginTouch.x = Input.GetTouch(0).position.x;
                 }
             }

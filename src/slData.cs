@@ -53,13 +53,12 @@ public class slData : MonoBehaviour
 
     public void Update()
     {
-        bool flag = true;
-        if (onLoad == flag)
+        if (onLoad)
         {
             StartCoroutine(OnLoad());
             onLoad = false;
         }
-        if (onSave == flag)
+        if (onSave)
         {
             OnSave();
         }

@@ -77,9 +77,8 @@ public class starUp : MonoBehaviour
 
     public void OnGUI()
     {
-        bool x = true;
         GUI.skin = mySkin;
-        if (collOn == x)
+        if (collOn)
         {
             Vector3 screenPos = Camera.mainCamera.WorldToScreenPoint(transform.position);
             grupRect = new Rect(screenPos.x, Screen.height - screenPos.y, 160, 60);

@@ -93,11 +93,6 @@ namespace UnityEngine
 			return components.Find(c => type.IsInstanceOfType(c));
 		}
 
-		public Component GetComponent(string type)
-		{
-			return components.Find(c => c.GetType().Name == type);
-		}
-
 		public T GetComponent<T>() where T : Component
 		{
 			return (T)GetComponent(typeof(T));
@@ -153,11 +148,6 @@ namespace UnityEngine
 		public GUITexture guiTexture { get { return gameObject.guiTexture; } }
 
 		public Component GetComponent(Type type)
-		{
-			return gameObject.GetComponent(type);
-		}
-
-		public Component GetComponent(string type)
 		{
 			return gameObject.GetComponent(type);
 		}
