@@ -1,0 +1,9 @@
+[System.Serializable]
+public class UserData
+{
+	public DemoData _iUser;
+	public UserData()
+	{
+		_iUser = new DemoData();
+	}
+}

@@ -1,0 +1,12 @@
+using UnityEngine;
+
+[System.Serializable]
+public class scaleWorld : MonoBehaviour
+{
+	public scaleWorld() {}
+	public void Awake() {}	
+	
+	public void Update() 
+	{
+	}
+}
