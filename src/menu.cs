@@ -29,14 +29,14 @@ public class menu : MonoBehaviour
     public int test = 500;
 	void Awake()
 	{
-		 GameObject[] audioToasting = GameObject.FindGameObjectsWithTag("soundtrec1");
-        int audioNum = audioToasting.Length;
+		 GameObject[] musicObjects = GameObject.FindGameObjectsWithTag("soundtrec1");
+        int audioNum = musicObjects.Length;
         // When two objects carry the tag, one is destroyed so that only one remains.
-        if (audioNum > 1) Destroy(audioToasting[0]);
+        if (audioNum > 1) Destroy(musicObjects[0]);
 		
-		GameObject[] mobClixToasting = GameObject.FindGameObjectsWithTag("mobClix");
-        int mobClixNum = mobClixToasting.Length;
-        if (mobClixNum > 1) Destroy(mobClixToasting[0]);
+		GameObject[] mobClixObjects = GameObject.FindGameObjectsWithTag("mobClix");
+        int mobClixNum = mobClixObjects.Length;
+        if (mobClixNum > 1) Destroy(mobClixObjects[0]);
 	}
 	
 	public bool moveDown;

@@ -10,9 +10,9 @@ public class menuZaborPos : MonoBehaviour
 	public menuZaborPos() {}
 	public void Start() {
 		float widthModel = Screen.width;
-		float hightModel = Screen.height;
+		float heightModel = Screen.height;
 		wScale = widthModel / 800.0F;
-		hScale = hightModel / 480.0F;
+		hScale = heightModel / 480.0F;
 		scale = new Vector2(wScale, hScale);
 		// Only the x coordinate is scaled by the width ratio; y and z stay as placed.
 		float xx = transform.position.x * scale.x;

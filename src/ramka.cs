@@ -5,13 +5,13 @@ public class ramka : MonoBehaviour
 {
 	public ramka() {}
 	public void Start() {
-		int srceenWidth = Screen.width;
+		int screenWidth = Screen.width;
 		Rect wid = transform.guiTexture.pixelInset;
-		wid.width = srceenWidth;
+		wid.width = screenWidth;
 		transform.guiTexture.pixelInset = wid;
-		int srceenHeight = Screen.height;
+		int screenHeight = Screen.height;
 		Rect hei = transform.guiTexture.pixelInset;
-		hei.height = srceenHeight;
+		hei.height = screenHeight;
 		transform.guiTexture.pixelInset = hei;
 	}
 }

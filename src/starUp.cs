@@ -86,9 +86,9 @@ public class starUp : MonoBehaviour
         }
     }
 
-    public IEnumerator OnTriggerEnter(Collider collision)
+    public IEnumerator OnTriggerEnter(Collider other)
     {
-        if (collision.gameObject.tag == "boll" && !collOn)
+        if (other.gameObject.tag == "boll" && !collOn)
         {
             renderer.enabled = false;
             collOn = true;
