@@ -4,10 +4,6 @@ using UnityEngine;
 [Serializable]
 public class forcerandomBoll : MonoBehaviour
 {
-    public forcerandomBoll()
-    {
-    }
-
     public virtual void OnCollisionEnter(Collision collisionInfo)
     {
         // Every contact replaces the velocity outright, so the ball always leaves straight up at 8
@@ -20,9 +16,5 @@ public class forcerandomBoll : MonoBehaviour
     {
         rigidbody.velocity = new Vector3(0F, 4F, 0F);
         rigidbody.velocity = (rigidbody.velocity * 2F);
-    }
-
-    public virtual void Main()
-    {
     }
 }

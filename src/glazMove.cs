@@ -39,8 +39,4 @@ public class glazMove : MonoBehaviour
         posForY.y = posY;
         transform.position = posForY;
     }
-
-    public virtual void Main()
-    {
-    }
 }

@@ -129,8 +129,4 @@ public class helpMission : MonoBehaviour
             waitOn = true;
         }
     }
-
-    public virtual void Main()
-    {
-    }
 }

@@ -14,8 +14,4 @@ public class lineJoin : MonoBehaviour
         lineRender.SetPosition(0, sndJoin.position);
         lineRender.SetPosition(1, fstJoin.position);
     }
-
-    public virtual void Main()
-    {
-    }
 }

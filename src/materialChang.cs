@@ -12,8 +12,4 @@ public class materialChang : MonoBehaviour
     public virtual void Start()
     {
     }
-
-    public virtual void Main()
-    {
-    }
 }

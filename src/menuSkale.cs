@@ -4,7 +4,6 @@ using UnityEngine;
 [System.Serializable]
 public class menuSkale : MonoBehaviour
 {
-	public menuSkale() {}
 	public void Start() {
 		// Maps a value laid out for an 800×480 design onto the real screen; on a 1600×960 screen
 		// an x of 100 becomes 200.

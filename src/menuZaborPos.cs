@@ -7,7 +7,6 @@ public class menuZaborPos : MonoBehaviour
 	private Vector2 pivotPoint;
 	public float wScale;
 	public float hScale;
-	public menuZaborPos() {}
 	public void Start() {
 		float widthModel = Screen.width;
 		float heightModel = Screen.height;

@@ -30,8 +30,4 @@ public class molotokMove : MonoBehaviour
         yield return new WaitForSeconds(0.5F);
         audio.Play();
     }
-
-    public void Main()
-    {
-    }
 }

@@ -216,8 +216,4 @@ public class psichic : MonoBehaviour
             addBollForce = false;
         }
     }
-
-    public void Main()
-    {
-    }
 }

@@ -3,7 +3,6 @@ using UnityEngine;
 [System.Serializable]
 public class ramka : MonoBehaviour
 {
-	public ramka() {}
 	public void Start() {
 		int screenWidth = Screen.width;
 		Rect wid = transform.guiTexture.pixelInset;

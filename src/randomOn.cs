@@ -11,8 +11,4 @@ public class randomOn : MonoBehaviour
         transform.rigidbody.isKinematic = false;
         Destroy(gameObject, 15);
     }
-
-    public void Main()
-    {
-    }
 }

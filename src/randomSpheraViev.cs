@@ -4,7 +4,6 @@ using UnityEngine;
 public class randomSpheraViev : MonoBehaviour
 {
 	public Material[] sphereMaterial;
-	public randomSpheraViev() {}
 	public void Start() {
 		// The saved index must lie within sphereMaterial; when no setting is saved the index is 0,
 		// so the array needs at least one entry.

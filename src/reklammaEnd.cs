@@ -10,8 +10,4 @@ public class reklammaEnd : MonoBehaviour
         yield return new WaitForSeconds(8);
         Application.LoadLevel("menu");
     }
-
-    public void Main()
-    {
-    }
 }

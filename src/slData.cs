@@ -176,8 +176,4 @@ public class slData : MonoBehaviour
         r.Close();
         _data = _info;
     }
-
-    public void Main()
-    {
-    }
 }

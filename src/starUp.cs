@@ -105,8 +105,4 @@ public class starUp : MonoBehaviour
     public void Update()
     {
     }
-
-    public void Main()
-    {
-    }
 }

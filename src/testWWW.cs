@@ -16,8 +16,4 @@ public class testWWW : MonoBehaviour
     public void Update()
     {
     }
-
-    public void Main()
-    {
-    }
 }
