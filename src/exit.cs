@@ -172,20 +172,20 @@ public class exit : MonoBehaviour
         transform.Find("exitTexture2").transform.localScale = new Vector3(scaleFactor, 0.14f, scaleFactor);
 		if(endOn)
 		{
-			GameObject bollRot = GameObject.FindWithTag("boll");
+			GameObject boll = GameObject.FindWithTag("boll");
 			// Only x is checked, and x and z shrink together by 0.001 per frame, so both reach
 			// zero at about the same time.
-			if(!(bollRot.transform.Find("Plane").transform.localScale.x <= 0))
+			if(!(boll.transform.Find("Plane").transform.localScale.x <= 0))
 			{
-				bollRot.transform.position = Vector3.Lerp(bollRot.transform.position, transform.position, 0.05f);
-				float size = bollRot.transform.Find("Plane").transform.localScale.x - 0.001f;
-				Vector3 zoom = bollRot.transform.Find("Plane").transform.localScale;
+				boll.transform.position = Vector3.Lerp(boll.transform.position, transform.position, 0.05f);
+				float size = boll.transform.Find("Plane").transform.localScale.x - 0.001f;
+				Vector3 zoom = boll.transform.Find("Plane").transform.localScale;
 				zoom.x = size;
-				bollRot.transform.Find("Plane").transform.localScale = zoom;
-				size = bollRot.transform.Find("Plane").transform.localScale.z - 0.001f;
-				zoom = bollRot.transform.Find("Plane").transform.localScale;
+				boll.transform.Find("Plane").transform.localScale = zoom;
+				size = boll.transform.Find("Plane").transform.localScale.z - 0.001f;
+				zoom = boll.transform.Find("Plane").transform.localScale;
 				zoom.z = size;
-				bollRot.transform.Find("Plane").transform.localScale = zoom;
+				boll.transform.Find("Plane").transform.localScale = zoom;
 			}
 		}
 		else
