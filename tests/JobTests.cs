@@ -6,7 +6,7 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-// Each job of ../shared/jobs.md through the scenes as the example host builds them, driven by its commands.
+// Each job that the scripts do, through the scenes as the example host builds them, driven by its commands.
 // The stand-in's state is static, so the tests run one at a time, each with its own persistentDataPath.
 public class JobTests
 {
