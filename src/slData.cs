@@ -135,7 +135,6 @@ public class slData : MonoBehaviour
     {
         XmlSerializer xs = new XmlSerializer(typeof(UserData));
         MemoryStream memoryStream = new MemoryStream(StringToUTF8ByteArray(pXmlizedString));
-        XmlTextWriter xmlTextWriter = new XmlTextWriter(memoryStream, Encoding.UTF8);
         XmlTextReader xmlTextReader = new XmlTextReader(memoryStream);
         xmlTextReader.XmlResolver = null;
         return xs.Deserialize(xmlTextReader);
